@@ -280,9 +280,8 @@ public class ARTruck : MonoBehaviour
         clickAS.Play();
         AnimClipPlayer(techSpecification.GetComponentInChildren<Animation>(), TechSpecsClose);
         StartCoroutine(GameObjectStatusAfterTime(false, TechSpecsClose.length, techSpecification));
-        // This waits TechSpecsOpen.length, not TechSpecsClose.length; the two wait times match
-        // only if both clips are the same length.
-        StartCoroutine(InartiaEnabler(TechSpecsOpen.length, techSpecification.GetComponentInChildren<ScrollRect>(), false));
+        // Inertia goes off once the close clip has played, when the panel hides.
+        StartCoroutine(InartiaEnabler(TechSpecsClose.length, techSpecification.GetComponentInChildren<ScrollRect>(), false));
     }
 
     /// <summary>

@@ -52,11 +52,11 @@ public class HighlighterWithGlowScript : MonoBehaviour
     void Update()
     {
 
-        // Each _PingPong call advances the value. These two calls step it twice per frame, and the
-        // width uses the later value.
+        // Each _PingPong call advances the value, so it is stepped once a frame and the width
+        // takes the same step as the colour.
         lerpedColor = Color.Lerp(colorFrom, colorTo, _PingPong());
         // Width runs 0 to 0.005; pingPongVal 0.5 gives 0.0025.
-        widthVal = _PingPong()/200;
+        widthVal = pingPongVal/200;
 
         eularVector = transform.eulerAngles;
 

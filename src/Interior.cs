@@ -19,7 +19,7 @@ public class Interior : MonoBehaviour
         ShowPanorma();
         btnAR.onClick.AddListener(btnARClick);
         btnVR.onClick.AddListener(btnVRClick);
-        
+        btnSkip.onClick.AddListener(btnSkipClick);
 
         // Vuforia is switched off here so the camera feed and tracking do not run in this non-AR
         // scene.

@@ -28,8 +28,8 @@ public class ManualModelRotation : MonoBehaviour
     void Update()
     {
 
-        // Turns only while ManualTruck.Instance.isRot is set and the pointer is not over UI.
-        if (EventSystem.current.IsPointerOverGameObject() == false && ManualTruck.Instance.isRot == true)
+        // Turns only while Manual.Instance.IsRot is set and the pointer is not over UI.
+        if (EventSystem.current.IsPointerOverGameObject() == false && Manual.Instance.IsRot == true)
         {
             if(Input.GetMouseButtonDown(0))
             {

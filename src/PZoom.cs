@@ -34,7 +34,7 @@ public class PZoom : MonoBehaviour
                     }
 
                     // ZOOM IN AND OUT HERE//
-                    else if (Input.GetTouch(0).phase == TouchPhase.Began || Input.GetTouch(1).phase == TouchPhase.Moved)
+                    else if (Input.GetTouch(0).phase == TouchPhase.Moved || Input.GetTouch(1).phase == TouchPhase.Moved)
                     {
                         float Dist = Vector2.Distance(Input.GetTouch(0).position, Input.GetTouch(1).position);
                         // Spreading the fingers makes diff negative, which narrows the view and

@@ -64,6 +64,8 @@ public class SharingScript : MonoBehaviour
         btnCancel.onClick.AddListener(btnCancelClick);
         btnSave.onClick.AddListener(btnSaveClick);
         btnShare.onClick.AddListener(btnShareClick);
+        // A saved screenshot shows in the preview.
+        ScreenshotManager.ScreenshotFinishedSaving += SetImage;
     }
     public void savephoto()
     {

@@ -3,7 +3,7 @@ using UnityEngine.EventSystems;
 
 /// <summary>
 /// Tilts this object around its X axis by vertical mouse motion while mouse button 3 is held. This
-/// only happens when ManualTruck.Instance.isRot is set and the pointer is not over UI.
+/// only happens when Manual.Instance.IsRot is set and the pointer is not over UI.
 /// </summary>
 public class ThreeFingerRotation : MonoBehaviour
 {
@@ -26,7 +26,7 @@ public class ThreeFingerRotation : MonoBehaviour
         if (!EventSystem.current.IsPointerOverGameObject())
         {
 
-            if (ManualTruck.Instance.isRot)
+            if (Manual.Instance.IsRot)
             {
                 if (Input.GetMouseButtonDown(3))
                 {

@@ -190,8 +190,8 @@ public class Truck3D : MonoBehaviour
         clickAS.Play();
         AnimClipPlayer(techSpecification.GetComponentInChildren<Animation>(), TechSpecsClose);
         StartCoroutine(GameObjectStatusAfterTime(false, TechSpecsClose.length, techSpecification));
-        // The wait uses the open clip's length although the close clip is playing.
-        StartCoroutine(InartiaEnabler(TechSpecsOpen.length, techSpecification.GetComponentInChildren<ScrollRect>(), false));
+        // Inertia goes off once the close clip has played, when the panel hides.
+        StartCoroutine(InartiaEnabler(TechSpecsClose.length, techSpecification.GetComponentInChildren<ScrollRect>(), false));
     }
     public void btnXRayModeClick() // truck mode button
     {
