@@ -87,7 +87,8 @@ namespace UnityEngine
         static float Degrees(float radians)
         {
             float degrees = radians * Mathf.Rad2Deg % 360;
-            return degrees < 0 ? degrees + 360 : degrees;
+            if (degrees < 0) degrees += 360;
+            return degrees >= 360 ? 0 : degrees;
         }
     }
 
