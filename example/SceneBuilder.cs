@@ -9,7 +9,7 @@ using UnityEngine.Video;
 /// <summary>
 /// The host's part of a scene load, shared by the example and the tests: a script's GameObject
 /// is built inactive and each public reference that the scene would hold gets a new object of
-/// its type. The caller sets the rest (lists, arrays, colours, children) and activates it.
+/// its type. The caller fills lists and arrays, adds children and activates it.
 /// </summary>
 public static class SceneBuilder
 {
@@ -29,9 +29,14 @@ public static class SceneBuilder
 
     public static List<T> Many<T>(string name, int count) => Enumerable.Range(1, count).Select(i => Make<T>(name + " " + i)).ToList();
 
-    /// <summary>A component comes on a GameObject of its own, a button with its Image.</summary>
+    /// <summary>
+    /// A component comes on a GameObject of its own, a button with its Image; lists and arrays
+    /// come empty, as Unity's serializer leaves them.
+    /// </summary>
     static object Make(Type type, string name)
     {
+        if (type.IsArray) return Array.CreateInstance(type.GetElementType(), 0);
+        if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(type);
         if (type == typeof(GameObject)) return new GameObject(name);
         if (type == typeof(Transform)) return new GameObject(name).transform;
         if (typeof(Component).IsAssignableFrom(type))
