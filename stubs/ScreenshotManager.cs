@@ -8,6 +8,8 @@ using UnityEngine;
 
 public static class ScreenshotManager
 {
+    static int captures;
+
     public static event Action ScreenshotFinishedSaving;
 
     /// <summary>
@@ -22,8 +24,7 @@ public static class ScreenshotManager
         string folder = Path.Combine(Application.persistentDataPath, albumName);
         Directory.CreateDirectory(folder);
         string path;
-        int number = 0;
-        do path = Path.Combine(folder, fileName + "_" + DateTime.Now.ToString("yyyyMMdd_HHmmss") + "_" + number++ + "." + fileType);
+        do path = Path.Combine(folder, $"{fileName}_{DateTime.Now:yyyyMMdd_HHmmss}_{++captures}.{fileType}");
         while (File.Exists(path));
         byte[] pixels = new byte[width * height * 3];
         using (FileStream stream = File.Create(path))
