@@ -34,10 +34,7 @@ namespace UnityEngine.UI
         public UnityEvent onClick { get; } = new UnityEvent();
     }
 
-    public class Toggle : Selectable
-    {
-        public bool isOn { get; set; }
-    }
+    public class Toggle : Selectable { }
 
     public class InputField : Selectable
     {
