@@ -47,12 +47,6 @@ public abstract class HostTest
 
     protected static EventSystem Events() => new GameObject("EventSystem").AddComponent<EventSystem>();
 
-    protected static Camera MainCamera()
-    {
-        GameObject camera = new GameObject("Main Camera") { tag = "MainCamera" };
-        return camera.AddComponent<Camera>();
-    }
-
     protected static VideoPlayer VideoPlane(GameObject plane)
     {
         plane.AddComponent<StreamVideo>();
@@ -92,7 +86,7 @@ public abstract class HostTest
 
     protected static Truck3D BuildTruck3D()
     {
-        MainCamera();
+        new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
         Truck3D truck = Showroom<Truck3D>();
         truck.videoClips = SceneBuilder.Many<VideoClip>("Clip", 10);
         truck.HSClick = SceneBuilder.Many<GameObject>("Label", 10).ToArray();
