@@ -67,6 +67,11 @@ public class SharingScript : MonoBehaviour
         // A saved screenshot shows in the preview.
         ScreenshotManager.ScreenshotFinishedSaving += SetImage;
     }
+    void OnDestroy()
+    {
+        // The level reload after sharing destroys this object; the next capture goes to its copy.
+        ScreenshotManager.ScreenshotFinishedSaving -= SetImage;
+    }
     public void savephoto()
     {
         clickAS.Play();
