@@ -382,6 +382,11 @@ public class EmissionGlowScript : MonoBehaviour
     public IEnumerator DescpriptionDisable(float sec, GameObject go)
     {
         yield return new WaitForSeconds(sec);
+        // A panel opened again while it waited keeps showing.
+        if (go.GetComponent<Animation>().clip != descOn)
+        {
+            go.SetActive(false);
+        }
     }
     public void BottomAnimBoolReset()
     {

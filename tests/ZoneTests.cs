@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -76,6 +77,8 @@ public class ZoneTests : HostTest
         Assert.Same(glow.glowOn, glow.topAnims[0].clip);
         Assert.Same(glow.descOn, glow.Desc[5].clip);
         Assert.Same(glow.descOff, glow.Desc[1].clip);
+        Engine.Step(glow.descOff.length);
+        Assert.Equal(new[] { glow.Desc[5] }, glow.Desc.Where(d => d.gameObject.activeSelf));
 
         Tap(truck.btnSpec);
         Assert.False(glow.descCanvas.activeSelf);
@@ -84,6 +87,13 @@ public class ZoneTests : HostTest
         Assert.True(glow.descCanvas.activeSelf);
         Engine.Step(0.1f);
         Assert.Same(glow.descOn, glow.Desc[5].clip);
+
+        // Front, rear and front again inside descOff.length: the front panel stays shown.
+        Facing(glow, 0, 0);
+        Facing(glow, 0, 180);
+        Facing(glow, 0, 0);
+        Engine.Step(glow.descOff.length);
+        Assert.Equal(new[] { glow.Desc[0] }, glow.Desc.Where(d => d.gameObject.activeSelf));
     }
 
     static Material Paint(Color color) => new Material(Shader.Find("Standard")) { color = color };
