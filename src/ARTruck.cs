@@ -299,7 +299,8 @@ public class ARTruck : MonoBehaviour
             btnXRay.GetComponent<Image>().sprite = On;
 
             // Colour and drive-side choices are locked in X-ray; the colour panel is closed if it
-            // is open and its Animation is not already set to the closing clip.
+            // is open and its Animation is not already set to the closing clip, and its label
+            // comes back after the clip.
             btnColor.interactable = false;
             btnHDMode.interactable = false;
 
@@ -310,6 +311,7 @@ public class ARTruck : MonoBehaviour
                 {
                     AnimClipPlayer(ColorButton, ColorClose);
                     isColor = false;
+                    StartCoroutine(TextStatus(colorTxt, true, ColorClose.length));
                 }
             }
             IsTruckmode = true;
@@ -411,12 +413,12 @@ public class ARTruck : MonoBehaviour
 
     /// <summary>
     /// Replaces every material slot with targetMat, so a mesh with three submeshes gets three
-    /// references to the same material. Reading .materials makes instanced copies for this
-    /// renderer.
+    /// references to the same material. The slots are counted on .sharedMaterials, because reading
+    /// .materials would make instanced copies for this renderer.
     /// </summary>
     public void AllMatChanger(GameObject rd,Material targetMat)
     {
-        int _targetLength = rd.GetComponent<MeshRenderer>().materials.Length;
+        int _targetLength = rd.GetComponent<MeshRenderer>().sharedMaterials.Length;
         Material[] _temp = new Material[_targetLength];
         for (int i = 0; i < _targetLength; i++)
         {
@@ -437,12 +439,16 @@ public class ARTruck : MonoBehaviour
     }
 
     /// <summary>
-    /// Delayed SetActive; used to hide a panel after its close animation has finished.
+    /// Delayed SetActive; used to hide a panel after its close animation has finished, unless the
+    /// panel was opened again meanwhile.
     /// </summary>
     public IEnumerator GameObjectStatusAfterTime(bool isActive,float waitTime,GameObject go)
     {
         yield return new WaitForSeconds(waitTime);
-        go.SetActive(isActive);
+        if (go.GetComponentInChildren<Animation>().clip != TechSpecsOpen)
+        {
+            go.SetActive(isActive);
+        }
         StopCoroutine("GameObjectStatusAfterTime");
     }
 
@@ -457,12 +463,16 @@ public class ARTruck : MonoBehaviour
 
     /// <summary>
     /// With time 0 the change still waits for the next frame, because WaitForSeconds always yields
-    /// at least once.
+    /// at least once. A label shows only while its panel is closed, so a panel opened again
+    /// meanwhile keeps its label hidden.
     /// </summary>
     public IEnumerator TextStatus(GameObject go, bool isEnable,float time)
     {
         yield return new WaitForSeconds(time);
-        go.SetActive(isEnable);
+        if (isEnable != (go == bodyTxt ? isBody : isColor))
+        {
+            go.SetActive(isEnable);
+        }
         StopCoroutine("TextStatus");
     }
 

@@ -9,6 +9,7 @@ using UnityEngine.EventSystems;
 public class ButtonOverItem : MonoBehaviour,  IPointerEnterHandler, IPointerExitHandler, IGvrPointerHoverHandler
 {
     Button _button;
+    bool _isClicked;
 
     void Awake()
     {
@@ -27,14 +28,20 @@ public class ButtonOverItem : MonoBehaviour,  IPointerEnterHandler, IPointerExit
 
     /// <summary>
     /// A GVR hover alone fires the button's onClick, so gazing acts as a click without a trigger
-    /// press.
+    /// press. The pointer reports a hover every frame it rests here, so it clicks once, and again
+    /// only after the gaze has left the button.
     /// </summary>
     public void OnGvrPointerHover(PointerEventData eventData)
     {
-        _button.onClick.Invoke();
+        if (!_isClicked)
+        {
+            _isClicked = true;
+            _button.onClick.Invoke();
+        }
     }
 
     public void OnPointerExit(PointerEventData eventData)
     {
+        _isClicked = false;
     }
 }

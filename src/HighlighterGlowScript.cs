@@ -21,6 +21,8 @@ public class HighlighterGlowScript : MonoBehaviour
     [HideInInspector] public List<Color> sideMatsClr;
     [HideInInspector] public List<Color> rearMatsClr;
     [HideInInspector] public List<Color> topMatsClr;
+    // Each material's own texture, saved with its colour so ColorReseter can put it back.
+    Dictionary<Material, Texture> matTextures = new Dictionary<Material, Texture>();
 
     public Vector3 eularVector;
     public string str;
@@ -204,7 +206,7 @@ public class HighlighterGlowScript : MonoBehaviour
             if (resetMat[Number].shader != standrdShader)
             {
                 resetMat[Number].shader = standrdShader;
-                resetMat[Number].SetTexture("_MainTex", null);
+                resetMat[Number].SetTexture("_MainTex", matTextures[resetMat[Number]]);
                 resetMat[Number].SetColor("_Color", resetClrList[Number]);
                 resetMat[Number].SetFloat("_Outline", 0f);
             }
@@ -218,6 +220,7 @@ public class HighlighterGlowScript : MonoBehaviour
             // Appends, so the colour list must start empty for its indexes to line up with
             // matList.
             clrList.Add(matList[number].color);
+            matTextures[matList[number]] = matList[number].GetTexture("_MainTex");
         }
     }
 

@@ -20,6 +20,8 @@ public class HighlighterWithGlowScript : MonoBehaviour
     public List<Color> sideMatsClr;
     public List<Color> rearMatsClr;
     public List<Color> topMatsClr;
+    // Each material's own texture, saved with its colour so ColorReseter can put it back.
+    Dictionary<Material, Texture> matTextures = new Dictionary<Material, Texture>();
 
     public Vector3 eularVector;
     public string str;
@@ -144,7 +146,7 @@ public class HighlighterWithGlowScript : MonoBehaviour
             if (resetMat[Number].shader != standrdShader)
             {
                 resetMat[Number].shader = standrdShader;
-                resetMat[Number].SetTexture("_MainTex", null);
+                resetMat[Number].SetTexture("_MainTex", matTextures[resetMat[Number]]);
                 resetMat[Number].SetColor("_Color", resetClrList[Number]);
                 resetMat[Number].SetFloat("_Outline", 0f);
             }
@@ -157,6 +159,7 @@ public class HighlighterWithGlowScript : MonoBehaviour
         for (int number = 0; number < matList.Count; number++)
         {
             clrList.Add(matList[number].color);
+            matTextures[matList[number]] = matList[number].GetTexture("_MainTex");
         }
     }
 

@@ -294,8 +294,9 @@ public class Manual : MonoBehaviour
     {
         int MatrialLength;
         // One entry per existing slot, so every submesh gets targetMat. For example, 3 slots
-        // become [targetMat, targetMat, targetMat]. rd must carry a MeshRenderer.
-        MatrialLength = rd.GetComponent<MeshRenderer>().materials.Length;
+        // become [targetMat, targetMat, targetMat]. rd must carry a MeshRenderer. The slots are
+        // counted on sharedMaterials, because reading materials would make copies for this renderer.
+        MatrialLength = rd.GetComponent<MeshRenderer>().sharedMaterials.Length;
 
         Material[] arrMat;
         arrMat = new Material[MatrialLength];

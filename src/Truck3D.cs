@@ -211,11 +211,12 @@ public class Truck3D : MonoBehaviour
             if (isColor == true)
             {
                 // The colour panel only closes if its last clip was not already the close clip, so
-                // it does not play twice.
+                // it does not play twice; its label comes back after the clip.
                 if (ColorButton.clip != ColorClose)
                 {
                     AnimClipPlayer(ColorButton, ColorClose);
                     isColor = false;
+                    StartCoroutine(TextStatus(colorTxt, true, ColorClose.length));
                 }
             }
             isTruckmode = true;
@@ -472,7 +473,11 @@ public class Truck3D : MonoBehaviour
     public IEnumerator GameObjectStatusAfterTime(bool isActive, float waitTime, GameObject go)
     {
         yield return new WaitForSeconds(waitTime);
-        go.SetActive(isActive);
+        // A panel opened again while it waited stays open.
+        if (go.GetComponentInChildren<Animation>().clip != TechSpecsOpen)
+        {
+            go.SetActive(isActive);
+        }
         StopCoroutine("GameObjectStatusAfterTime");
     }
     /// <summary>
@@ -480,7 +485,8 @@ public class Truck3D : MonoBehaviour
     /// </summary>
     public void AllMatChanger(GameObject rd, Material targetMat)
     {
-        int x = rd.GetComponent<MeshRenderer>().materials.Length;
+        // Counted on sharedMaterials: reading materials would make copies for this renderer.
+        int x = rd.GetComponent<MeshRenderer>().sharedMaterials.Length;
         Material[] mat2 = new Material[x];
         for (int i = 0; i < x; i++)
         {
@@ -497,7 +503,11 @@ public class Truck3D : MonoBehaviour
     public IEnumerator TextStatus(GameObject go, bool isEnable, float time)
     {
         yield return new WaitForSeconds(time);
-        go.SetActive(isEnable);
+        // A label shows only while its panel is closed, so a panel opened again keeps it hidden.
+        if (isEnable != (go == bodyTxt ? isBody : isColor))
+        {
+            go.SetActive(isEnable);
+        }
         StopCoroutine("TextStatus");
     }
     public void ColorSet(int colNo)

@@ -47,6 +47,7 @@ namespace UnityEngine
 
         /// <summary>A copy of the slots; setting replaces them all.</summary>
         public Material[] materials { get => (Material[])slots.Clone(); set => slots = (Material[])value.Clone(); }
+        public Material[] sharedMaterials => (Material[])slots.Clone();
     }
 
     public class MeshRenderer : Renderer { }

@@ -191,7 +191,14 @@ public class SceneTests : HostTest
         int clicks = 0;
         gazeButton.GetComponent<Button>().onClick.AddListener(() => clicks++);
         gazeButton.SetActive(true);
-        gazeButton.GetComponent<IGvrPointerHoverHandler>().OnGvrPointerHover(new PointerEventData(Events()));
+        PointerEventData gaze = new PointerEventData(Events());
+        ButtonOverItem item = gazeButton.GetComponent<ButtonOverItem>();
+        item.OnGvrPointerHover(gaze);
         Assert.Equal(1, clicks);
+        item.OnGvrPointerHover(gaze);
+        Assert.Equal(1, clicks);
+        item.OnPointerExit(gaze);
+        item.OnGvrPointerHover(gaze);
+        Assert.Equal(2, clicks);
     }
 }

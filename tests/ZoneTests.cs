@@ -103,6 +103,8 @@ public class ZoneTests : HostTest
     {
         HighlighterGlowScript glow = SceneBuilder.Build<HighlighterGlowScript>();
         Material front = Paint(TruckColors[1]), rear = Paint(TruckColors[2]);
+        Texture2D texture = new Texture2D(1, 1);
+        front.SetTexture("_MainTex", texture);
         glow.frontMats.Add(front);
         glow.rearMats.Add(rear);
         Activate(glow);
@@ -118,6 +120,7 @@ public class ZoneTests : HostTest
         Wait(1);
         Assert.Same(standard, front.shader);
         Assert.Equal(TruckColors[1], front.color);
+        Assert.Same(texture, front.GetTexture("_MainTex"));
 
         Facing(glow, 0, 180);
         Assert.Same(outline, rear.shader);
@@ -148,6 +151,8 @@ public class ZoneTests : HostTest
     {
         HighlighterWithGlowScript glow = SceneBuilder.Build<HighlighterWithGlowScript>();
         Material front = Paint(TruckColors[1]), side = Paint(TruckColors[2]);
+        Texture2D texture = new Texture2D(1, 1);
+        front.SetTexture("_MainTex", texture);
         glow.frontMats.Add(front);
         glow.sideMats.Add(side);
         glow.speed = 1;
@@ -162,5 +167,6 @@ public class ZoneTests : HostTest
         Assert.Same(Shader.Find("Outlined/Silhouetted Diffuse"), side.shader);
         Assert.Same(Shader.Find("Standard"), front.shader);
         Assert.Equal(TruckColors[1], front.color);
+        Assert.Same(texture, front.GetTexture("_MainTex"));
     }
 }
