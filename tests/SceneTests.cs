@@ -192,13 +192,13 @@ public class SceneTests : HostTest
         gazeButton.GetComponent<Button>().onClick.AddListener(() => clicks++);
         gazeButton.SetActive(true);
         PointerEventData gaze = new PointerEventData(Events());
-        ButtonOverItem item = gazeButton.GetComponent<ButtonOverItem>();
-        item.OnGvrPointerHover(gaze);
+        IGvrPointerHoverHandler pointer = gazeButton.GetComponent<IGvrPointerHoverHandler>();
+        pointer.OnGvrPointerHover(gaze);
         Assert.Equal(1, clicks);
-        item.OnGvrPointerHover(gaze);
+        pointer.OnGvrPointerHover(gaze);
         Assert.Equal(1, clicks);
-        item.OnPointerExit(gaze);
-        item.OnGvrPointerHover(gaze);
+        gazeButton.GetComponent<IPointerExitHandler>().OnPointerExit(gaze);
+        pointer.OnGvrPointerHover(gaze);
         Assert.Equal(2, clicks);
     }
 }
