@@ -60,10 +60,10 @@ public class EmissionGlowScript : MonoBehaviour
         {
             eularVector = transform.eulerAngles;
 
-            // eulerAngles run 0..360, so a pitch tilted the other way (x = 350) is not below 20
-            // and counts as a top view. Angles of exactly 30, 150, 210 or 330 match no range, and
-            // that frame changes nothing.
-            if (eularVector.x < 20f)
+            // eulerAngles run 0..360, so a pitch tilted slightly the other way (x = 350) is level
+            // too. Angles of exactly 30, 150, 210 or 330 match no range, and that frame changes
+            // nothing.
+            if (eularVector.x < 20f || eularVector.x > 340f)
             {
                 if (eularVector.y > 330f || eularVector.y < 30f)
                 {

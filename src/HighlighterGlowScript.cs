@@ -72,7 +72,7 @@ public class HighlighterGlowScript : MonoBehaviour
 
         eularVector = transform.eulerAngles;
 
-        if (eularVector.x < 20f)
+        if (eularVector.x < 20f || eularVector.x > 340f)
         {
             if (eularVector.y > 330f || eularVector.y < 30f)
             {

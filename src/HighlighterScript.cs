@@ -35,7 +35,7 @@ public class HighlighterScript : MonoBehaviour {
 
         // Angles of exactly 30, 150, 210 or 330 match no range, so the previous frame's colours
         // stay.
-        if (eularVector.x < 20f)
+        if (eularVector.x < 20f || eularVector.x > 340f)
         {
             if (eularVector.y > 330f || eularVector.y < 30f)
             {
