@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using VoxelBusters.NativePlugins;
 using Xunit;
 
-/// <summary>J18: the countdown photo, its preview, and Save, Cancel and Share.</summary>
+/// <summary>The countdown photo, its preview, and Save, Cancel and Share.</summary>
 public class PhotoTests : HostTest
 {
     [Fact]

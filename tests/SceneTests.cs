@@ -5,7 +5,7 @@ using UnityEngine.Video;
 using Vuforia;
 using Xunit;
 
-/// <summary>J1, J4-J6, J17, J19-J21: the menus, the CB and device views and the scene changes.</summary>
+/// <summary>The menus, the CB and device views and the scene changes.</summary>
 public class SceneTests : HostTest
 {
     [Fact]

@@ -5,7 +5,7 @@ using UnityEngine.Video;
 using Vuforia;
 using Xunit;
 
-/// <summary>J2 (ARTruck) and J3 (Truck3D): what both showrooms do alike, then each one's own.</summary>
+/// <summary>The AR and 3D showrooms (ARTruck, Truck3D): what both do alike, then each one's own.</summary>
 public class ShowroomTests : HostTest
 {
     [Theory]

@@ -3,7 +3,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J7-J10: the manual viewer, its model turn and tilt, and pinch zoom.</summary>
+/// <summary>The manual viewer, its model turn and tilt, and pinch zoom.</summary>
 public class ViewerTests : HostTest
 {
     static Manual BuildViewer()

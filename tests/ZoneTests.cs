@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J11-J16: near-camera hiding, measurement lines and the zone highlights.</summary>
+/// <summary>Near-camera hiding, measurement lines and the zone highlights.</summary>
 public class ZoneTests : HostTest
 {
     [Fact]
