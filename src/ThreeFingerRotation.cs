@@ -9,8 +9,8 @@ public class ThreeFingerRotation : MonoBehaviour
 {
     int i;
     float t;
-    float f_lastX;
-    float f_difX = 0.5f;
+    float f_lastY;
+    float f_difY = 0.5f;
     int i_direction = 1;
     // Use this for initialization
     void Start()
@@ -31,7 +31,7 @@ public class ThreeFingerRotation : MonoBehaviour
                 if (Input.GetMouseButtonDown(3))
                 {
 
-                    f_difX = 0;
+                    f_difY = 0;
 
                 }
                 else if (Input.GetMouseButton(3))
@@ -39,19 +39,19 @@ public class ThreeFingerRotation : MonoBehaviour
 
                     // The step is the absolute difference between the stored value and the current
                     // axis; its sign comes from the comparisons below.
-                    f_difX = Mathf.Abs(f_lastX - Input.GetAxis("Mouse Y"));
-                    if (f_lastX < Input.GetAxis("Mouse Y"))
+                    f_difY = Mathf.Abs(f_lastY - Input.GetAxis("Mouse Y"));
+                    if (f_lastY < Input.GetAxis("Mouse Y"))
                     {
                         i_direction = -1;
-                        transform.Rotate(Vector3.left, -f_difX);
+                        transform.Rotate(Vector3.left, -f_difY);
                     }
-                    if (f_lastX > Input.GetAxis("Mouse Y"))
+                    if (f_lastY > Input.GetAxis("Mouse Y"))
                     {
                         i_direction = 1;
-                        transform.Rotate(Vector3.left, f_difX);
+                        transform.Rotate(Vector3.left, f_difY);
 
                     }
-                    f_lastX = -Input.GetAxis("Mouse Y");
+                    f_lastY = -Input.GetAxis("Mouse Y");
 
                 }
             }
