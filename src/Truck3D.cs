@@ -486,13 +486,13 @@ public class Truck3D : MonoBehaviour
     public void AllMatChanger(GameObject rd, Material targetMat)
     {
         // Counted on sharedMaterials: reading materials would make copies for this renderer.
-        int x = rd.GetComponent<MeshRenderer>().sharedMaterials.Length;
-        Material[] mat2 = new Material[x];
-        for (int i = 0; i < x; i++)
+        int matCount = rd.GetComponent<MeshRenderer>().sharedMaterials.Length;
+        Material[] mats = new Material[matCount];
+        for (int i = 0; i < matCount; i++)
         {
-            mat2[i] = targetMat;
+            mats[i] = targetMat;
         }
-        rd.GetComponent<MeshRenderer>().materials = mat2;
+        rd.GetComponent<MeshRenderer>().materials = mats;
     }
     public IEnumerator InartiaEnabler(float waitTime, ScrollRect scRect, bool isEnable)
     {
