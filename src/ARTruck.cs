@@ -43,7 +43,7 @@ public class ARTruck : MonoBehaviour
     public Text helpText;
 
     [Header("\tUI BUTTONS")]
-    public UnityEngine.UI.Button btn3D, btnAR, btnVR, btnSkip, btnDownload, btnHelp,btnClose, btnXRayMode,btnColor,btnBody,btnHDMode;
+    public Button btn3D, btnAR, btnVR, btnSkip, btnDownload, btnHelp,btnClose, btnXRayMode,btnColor,btnBody,btnHDMode;
     public Button btnTruck1, btnTruck2,btnTruck3;
     public Button btnColor1, btnColor2, btnColor3, btnColor4, btnColor5;
     public Button btnTechSpecs, btnTechSpecsClose,btnInfoClose;

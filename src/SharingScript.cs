@@ -123,7 +123,7 @@ public class SharingScript : MonoBehaviour
         // The logo and the date (day/month/year, zero-padded) are made visible before the
         // screenshot call so they are part of the photo.
         Logo.SetActive(true);
-        dateText.text = System.DateTime.Now.Date.ToString("dd/MM/yyyy");
+        dateText.text = DateTime.Now.Date.ToString("dd/MM/yyyy");
         ScreenshotManager.SaveScreenshot("MyScreenshot", "ScreenshotApp","jpeg", new Rect(0,0,0,0));
 
         // The button container appears 0.5 s after the capture call.
@@ -158,7 +158,7 @@ public class SharingScript : MonoBehaviour
     {
         Ui_Panel.SetActive(true);
         Logo.SetActive(false);
-        UnityEngine.Application.LoadLevel(Application.loadedLevel);
+        Application.LoadLevel(Application.loadedLevel);
     }
     void Update()
     {
@@ -201,10 +201,10 @@ public class SharingScript : MonoBehaviour
         string path = PlayerPrefs.GetString("SharePath");
         Debug.Log("Received PATH : " + path);
 
-        if (System.IO.File.Exists(path))
+        if (File.Exists(path))
         {
             Debug.Log("Into Set Image, FILE EXISTS");
-            byte[] bytes = System.IO.File.ReadAllBytes(path);
+            byte[] bytes = File.ReadAllBytes(path);
 
             // The 4x4 size is a placeholder; LoadImage resizes the texture to the decoded image.
             Texture2D tex = new Texture2D(4, 4);
@@ -230,7 +230,7 @@ public class SharingScript : MonoBehaviour
         clickAS.Play();
         GmBtnContainer.SetActive(false);
         // File.Delete raises no error when the file is already gone.
-        System.IO.File.Delete(PlayerPrefs.GetString("SharePath"));
+        File.Delete(PlayerPrefs.GetString("SharePath"));
         Invoke("ResetSceneAssets", 0);
     }
     public void btnSaveClick()
@@ -239,7 +239,7 @@ public class SharingScript : MonoBehaviour
         Debug.Log("LOCAL FILE : " + PlayerPrefs.GetString("SharePath"));
         // The stored file is removed before a new screenshot is taken. The button container is
         // hidden before the capture call.
-        System.IO.File.Delete(PlayerPrefs.GetString("SharePath"));
+        File.Delete(PlayerPrefs.GetString("SharePath"));
         GmBtnContainer.SetActive(false);
         ScreenshotManager.SaveScreenshot("MyScreenshot", "ScreenshotApp", "jpeg", new Rect(0, 0, 0, 0));
 
