@@ -184,10 +184,10 @@ public class HighlighterWithGlowScript : MonoBehaviour
         pingPongVal += offset * Time.deltaTime;
 
         if (pingPongVal <= 0.0f)
-            offset = speed * 1;
+            offset = speed;
 
         if (pingPongVal >= 1.0f)
-            offset = speed * -1;
+            offset = -speed;
 
         return pingPongVal;
     }
