@@ -418,13 +418,13 @@ public class ARTruck : MonoBehaviour
     /// </summary>
     public void AllMatChanger(GameObject rd,Material targetMat)
     {
-        int _targetLength = rd.GetComponent<MeshRenderer>().sharedMaterials.Length;
-        Material[] _temp = new Material[_targetLength];
-        for (int i = 0; i < _targetLength; i++)
+        int matCount = rd.GetComponent<MeshRenderer>().sharedMaterials.Length;
+        Material[] mats = new Material[matCount];
+        for (int i = 0; i < matCount; i++)
         {
-            _temp[i] = targetMat;
+            mats[i] = targetMat;
         }
-        rd.GetComponent<MeshRenderer>().materials = _temp;
+        rd.GetComponent<MeshRenderer>().materials = mats;
     }
 
     /// <summary>
