@@ -19,7 +19,7 @@ public class EmissionGlowScript : MonoBehaviour
     public bool isSide = true;
 
     private Vector3 eularVector;
-    private string str;
+    private string zoneName;
 
     public AnimationClip glowOn;
     public AnimationClip glowOff;
@@ -322,7 +322,7 @@ public class EmissionGlowScript : MonoBehaviour
         EmissionStoper(sideAnims);
         EmissionStoper(rearAnims);
         EmissionStoper(topAnims);
-        str = "FRONT";
+        zoneName = "FRONT";
         print("****FRONT****");
         // Re-arms the other bottom latches. isFront stays cleared until another zone's method
         // runs.
@@ -337,7 +337,7 @@ public class EmissionGlowScript : MonoBehaviour
         EmissionStoper(sideAnims);
         EmissionStoper(frontAnims);
         EmissionStoper(topAnims);
-        str = "REAR";
+        zoneName = "REAR";
         print("****REAR****###");
         isFront = true;
         isTop = true;
@@ -350,7 +350,7 @@ public class EmissionGlowScript : MonoBehaviour
         EmissionStoper(rearAnims);
         EmissionStoper(frontAnims);
         EmissionStoper(topAnims);
-        str = "SIDE";
+        zoneName = "SIDE";
         print("****SIDE****");
         isRear = true;
         isTop = true;
@@ -363,7 +363,7 @@ public class EmissionGlowScript : MonoBehaviour
         EmissionStoper(rearAnims);
         EmissionStoper(frontAnims);
         EmissionStoper(sideAnims);
-        str = "TOP FRONT";
+        zoneName = "TOP FRONT";
         print("**** TOP FRONT****");
         isRear = true;
         isFront = true;
