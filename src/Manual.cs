@@ -292,21 +292,21 @@ public class Manual : MonoBehaviour
 
     public void AllMatChanger(GameObject rd, Material targetMat)
     {
-        int MatrialLength;
+        int matCount;
         // One entry per existing slot, so every submesh gets targetMat. For example, 3 slots
         // become [targetMat, targetMat, targetMat]. rd must carry a MeshRenderer. The slots are
         // counted on sharedMaterials, because reading materials would make copies for this renderer.
-        MatrialLength = rd.GetComponent<MeshRenderer>().sharedMaterials.Length;
+        matCount = rd.GetComponent<MeshRenderer>().sharedMaterials.Length;
 
-        Material[] arrMat;
-        arrMat = new Material[MatrialLength];
+        Material[] mats;
+        mats = new Material[matCount];
 
-        for (int i = 0; i < MatrialLength; i++)
+        for (int i = 0; i < matCount; i++)
         {
-            arrMat[i] = targetMat;
+            mats[i] = targetMat;
         }
         // The whole array is assigned back in one go.
-        rd.GetComponent<MeshRenderer>().materials = arrMat;
+        rd.GetComponent<MeshRenderer>().materials = mats;
 
 
     }
